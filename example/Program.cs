@@ -36,7 +36,7 @@ public static class Program
             Input.keys.Clear();
         } else if (words[0] == "click") {
             Input.button = "Fire1";
-            Input.mousePosition = new Vector3(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture), 0);
+            Input.mousePosition = new Vector3(int.Parse(words[1]), int.Parse(words[2]), 0);
             Engine.Frame();
             Input.button = null;
         } else if (words[0] == "where") {
@@ -49,7 +49,7 @@ public static class Program
 
     // Sent, as the scenes' UI buttons do, to the script in this scene that has a public method of that name.
     static void Button(string name) {
-        MonoBehaviour script = Engine.Behaviours().FirstOrDefault(b => b.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly) != null);
+        MonoBehaviour script = Engine.Live<MonoBehaviour>().Find(b => b.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly) != null);
         if (script == null) {
             Console.WriteLine("no button " + name);
         } else {

@@ -16,9 +16,7 @@ public static class Engine
     static List<(IEnumerator routine, double at)> routines = new();
     static double time;
 
-    internal static List<T> Live<T>() => objects.Where(o => o.active).SelectMany(o => o.components).OfType<T>().ToList();
-
-    public static IEnumerable<MonoBehaviour> Behaviours() => objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+    public static List<T> Live<T>() => objects.Where(o => o.active).SelectMany(o => o.components).OfType<T>().ToList();
 
     public static void Run(float seconds) {
         for (int frame = 0; frame < Math.Round(seconds / 0.02f) && !quit; frame++) {
@@ -38,15 +36,9 @@ public static class Engine
         }
         button?.Invoke();
         live.ForEach(b => Call(b, "Update"));
-        List<(IEnumerator routine, double at)> waiting = routines;
-        routines = new();
-        foreach ((IEnumerator routine, double at) in waiting) {
-            if (at <= time) {
-                Step(routine);
-            } else {
-                routines.Add((routine, at));
-            }
-        }
+        List<(IEnumerator routine, double at)> due = routines.FindAll(r => r.at <= time);
+        routines.RemoveAll(r => r.at <= time);
+        due.ForEach(r => Step(r.routine));
         live.ForEach(b => Call(b, "LateUpdate"));
         Load();
     }

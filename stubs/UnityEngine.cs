@@ -199,21 +199,13 @@ public class Collider : Component
 
 public static class Physics
 {
+    // Hits the nearest sphere that lies ahead on the ray.
     public static bool Raycast(Ray ray, out RaycastHit hit) {
-        hit = default;
-        float nearest = float.MaxValue;
-        foreach (Collider c in Engine.Live<Collider>()) {
+        hit.collider = Engine.Live<Collider>().Where(c => {
             Vector3 toCenter = c.transform.position - ray.origin;
-            float along = Vector3.Dot(toCenter, ray.direction), miss = Vector3.Dot(toCenter, toCenter) - along * along;
-            if (miss > c.radius * c.radius) {
-                continue;
-            }
-            float distance = along - MathF.Sqrt(c.radius * c.radius - miss);
-            if (distance >= 0 && distance < nearest) {
-                nearest = distance;
-                hit.collider = c;
-            }
-        }
+            float along = Vector3.Dot(toCenter, ray.direction);
+            return along > 0 && Vector3.Dot(toCenter, toCenter) - along * along <= c.radius * c.radius;
+        }).MinBy(c => (c.transform.position - ray.origin).magnitude);
         return hit.collider != null;
     }
 }
