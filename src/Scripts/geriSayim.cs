@@ -31,6 +31,7 @@ public class geriSayim : MonoBehaviour
     
     public virtual IEnumerator Finish() {
         this.finish = true;
+        CarCamAround.izin = true;
         Time.timeScale = (float)0.1f;
         yield return new WaitForSeconds((float)0.3f);
         Time.timeScale = (float)1;
@@ -44,6 +45,7 @@ public class geriSayim : MonoBehaviour
     }
     
     public virtual IEnumerator Start() {
+        CarCamAround.izin = false;
         AdMob.destroyBanner();
         Time.timeScale = (float)1;
         yield return new WaitForSeconds((float)23);
