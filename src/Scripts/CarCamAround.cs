@@ -33,28 +33,28 @@ public class CarCamAround : MonoBehaviour
     public virtual void LateUpdate() {
         if (CarCamAround.izin)
         {
-            if (!((bool)((UnityEngine.Object)this.target))) 
+            if (!this.target) 
             {
                 return;
             }
-            Vector3 vector1 = (((Component)this.target).transform.position - this.lastPos) / Time.deltaTime;
+            Vector3 vector1 = (this.target.position - this.lastPos) / Time.deltaTime;
             vector1.y = (float) 0;
-            this.lastPos = ((Component)this.target).transform.position;
+            this.lastPos = this.target.position;
             this.rot += Time.deltaTime;
             this.wantedRotationAngle = (float)-45 - this.rot * (float)20;
             float single = 1.5f;
-            float single1 = ((Component)this).transform.eulerAngles.y;
-            float single2 = ((Component)this).transform.position.y;
+            float single1 = this.transform.eulerAngles.y;
+            float single2 = this.transform.position.y;
             single1 = this.wantedRotationAngle;
             single2 = Mathf.Lerp(single2, single, this.heightDamping * Time.deltaTime);
             Quaternion quaternion = Quaternion.Euler((float)0, single1, (float)0);
-            Vector3 vector2 = ((Component)this.target).transform.position;
+            Vector3 vector2 = this.target.position;
             vector2 -= quaternion * Vector3.forward * this.distance;
             vector2.y = single2;
-            ((Component)this).transform.position = Vector3.Lerp(((Component)this).transform.position, vector2, Time.deltaTime * (float)10);
-            Vector3 vector2d = ((Component)this.target).transform.position;
+            this.transform.position = Vector3.Lerp(this.transform.position, vector2, Time.deltaTime * (float)10);
+            Vector3 vector2d = this.target.position;
             vector2d.y = (float) 0;
-            ((Component)this).transform.LookAt(vector2d);
+            this.transform.LookAt(vector2d);
         }
     }
     

@@ -10,11 +10,11 @@ public class Rotate : MonoBehaviour
     }
 
     public virtual void Start() {
-        ((Component)this).transform.Rotate(this.speed * UnityEngine.Random.Range((float) 0, (float)1));
+        this.transform.Rotate(this.speed * UnityEngine.Random.Range((float) 0, (float)1));
     }
     
     public virtual void Update() {
-        ((Component)this).transform.Rotate(this.speed * Time.deltaTime);
+        this.transform.Rotate(this.speed * Time.deltaTime);
     }
     
     public virtual void Main() {

@@ -10,11 +10,11 @@ public class bord : MonoBehaviour
     public virtual void Start() {
         this.cam = GameObject.FindGameObjectWithTag("MainCamera").camera;
         if (this.type == 1) {
-            ((Component)this).transform.position = cam.ScreenToWorldPoint(new Vector3((float)0, (float)0, (float)8));
+            this.transform.position = cam.ScreenToWorldPoint(new Vector3((float)0, (float)0, (float)8));
         }
         else {
             if (this.type == 2) {
-                ((Component)this).transform.position = cam.ScreenToWorldPoint(new Vector3((float)Screen.width, (float)0, (float)8));
+                this.transform.position = cam.ScreenToWorldPoint(new Vector3((float)Screen.width, (float)0, (float)8));
             }
         }
     }

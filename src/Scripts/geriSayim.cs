@@ -61,7 +61,7 @@ public class geriSayim : MonoBehaviour
             if (Input.GetKey(KeyCode.Escape))             {
                 if (!this.tusBasildi)                 {
                     this.tusBasildi = true;
-                    if (this.OyunButtonlar.gameObject.active == ((Behaviour)this).enabled) {
+                    if (this.OyunButtonlar.gameObject.active == this.enabled) {
                         this.Pause();
                     } else {
                         this.StartCoroutine_Auto(this.Resume());
@@ -109,16 +109,16 @@ public class geriSayim : MonoBehaviour
         this.i.text = string.Empty;
         yield return new WaitForSeconds((float)0.1f);
         this.i.text = "3";
-        ((Component)this).audio.PlayOneShot(this.ses2);
+        this.audio.PlayOneShot(this.ses2);
         yield return new WaitForSeconds((float)0.1f);
         this.i.text = "2";
-        ((Component)this).audio.PlayOneShot(this.ses2);
+        this.audio.PlayOneShot(this.ses2);
         yield return new WaitForSeconds((float)0.1f);
         this.i.text = "1";
-        ((Component)this).audio.PlayOneShot(this.ses2);
+        this.audio.PlayOneShot(this.ses2);
         yield return new WaitForSeconds((float)0.1f);
         this.i.text = "GO";
-        ((Component)this).audio.PlayOneShot(this.ses1);
+        this.audio.PlayOneShot(this.ses1);
         Time.timeScale = (float)1;
         yield return new WaitForSeconds((float)1);
         this.i.text = string.Empty;
@@ -142,16 +142,16 @@ public class geriSayim : MonoBehaviour
             this.PauseButtonlar.SetActive(false);
             this.ustBar.SetActive(true);
             this.i.text = "3";
-            ((Component)this).audio.PlayOneShot(this.ses2);
+            this.audio.PlayOneShot(this.ses2);
             yield return new WaitForSeconds((float)0.1f);
             this.i.text = "2";
-            ((Component)this).audio.PlayOneShot(this.ses2);
+            this.audio.PlayOneShot(this.ses2);
             yield return new WaitForSeconds((float)0.1f);
             this.i.text = "1";
-            ((Component)this).audio.PlayOneShot(this.ses2);
+            this.audio.PlayOneShot(this.ses2);
             yield return new WaitForSeconds((float)0.1f);
             this.i.text = "go";
-            ((Component)this).audio.PlayOneShot(this.ses2);
+            this.audio.PlayOneShot(this.ses2);
             Time.timeScale = (float)1;
             yield return new WaitForSeconds((float)1);
             this.i.text = string.Empty;

@@ -83,7 +83,7 @@ public class menuButton : MonoBehaviour
         if (Input.GetButtonDown("Fire1")) {
             Ray ray1 = Camera.main.ScreenPointToRay(Input.mousePosition);
             if (Physics.Raycast(ray1, out this.hit)) {
-                if (((Component)this.hit.collider).gameObject.tag == "Start") {
+                if (this.hit.collider.gameObject.tag == "Start") {
                     Application.LoadLevel(this.sahne);
                     this.loading.SetActive(true);
                     this.levelMenu[0].SetActive(false);
