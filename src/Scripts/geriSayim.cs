@@ -32,8 +32,8 @@ public class geriSayim : MonoBehaviour
     public virtual IEnumerator Finish() {
         this.finish = true;
         CarCamAround.izin = true;
-        Time.timeScale = (float)0.1f;
-        yield return new WaitForSeconds((float)0.3f);
+        Time.timeScale = 0.1f;
+        yield return new WaitForSeconds(0.3f);
         Time.timeScale = (float)1;
         this.ustBar.SetActive(false);
         this.OyunButtonlar.SetActive(false);
@@ -103,20 +103,20 @@ public class geriSayim : MonoBehaviour
     }
     
     public virtual IEnumerator geriSayimBaslat() {
-        Time.timeScale = (float)0.1f;
+        Time.timeScale = 0.1f;
         this.animasyonCamera.gameObject.SetActive(false);
         this.arabaCamera.gameObject.SetActive(true);
         this.i.text = string.Empty;
-        yield return new WaitForSeconds((float)0.1f);
+        yield return new WaitForSeconds(0.1f);
         this.i.text = "3";
         this.audio.PlayOneShot(this.ses2);
-        yield return new WaitForSeconds((float)0.1f);
+        yield return new WaitForSeconds(0.1f);
         this.i.text = "2";
         this.audio.PlayOneShot(this.ses2);
-        yield return new WaitForSeconds((float)0.1f);
+        yield return new WaitForSeconds(0.1f);
         this.i.text = "1";
         this.audio.PlayOneShot(this.ses2);
-        yield return new WaitForSeconds((float)0.1f);
+        yield return new WaitForSeconds(0.1f);
         this.i.text = "GO";
         this.audio.PlayOneShot(this.ses1);
         Time.timeScale = (float)1;
@@ -136,20 +136,20 @@ public class geriSayim : MonoBehaviour
     
     public virtual  IEnumerator Resume() {
         if (this.animasyonBitir)         {
-            Time.timeScale = (float)0.1f;
+            Time.timeScale = 0.1f;
             this.arabaSesler.SetActive(true);
             this.OyunButtonlar.SetActive(true);
             this.PauseButtonlar.SetActive(false);
             this.ustBar.SetActive(true);
             this.i.text = "3";
             this.audio.PlayOneShot(this.ses2);
-            yield return new WaitForSeconds((float)0.1f);
+            yield return new WaitForSeconds(0.1f);
             this.i.text = "2";
             this.audio.PlayOneShot(this.ses2);
-            yield return new WaitForSeconds((float)0.1f);
+            yield return new WaitForSeconds(0.1f);
             this.i.text = "1";
             this.audio.PlayOneShot(this.ses2);
-            yield return new WaitForSeconds((float)0.1f);
+            yield return new WaitForSeconds(0.1f);
             this.i.text = "go";
             this.audio.PlayOneShot(this.ses2);
             Time.timeScale = (float)1;
@@ -159,7 +159,7 @@ public class geriSayim : MonoBehaviour
             this.arabaSesler.SetActive(true);
             this.OyunButtonlar.SetActive(true);
             this.PauseButtonlar.SetActive(false);
-            Time.timeScale = (float)0.1f;
+            Time.timeScale = 0.1f;
         }
         yield break;
     }
